@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RocketLauncher : MonoBehaviour
+{
+	public int ammo;
+}
