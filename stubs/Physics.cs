@@ -89,7 +89,7 @@ namespace UnityEngine
 
 		private static Rigidbody[] Bodies()
 		{
-			return GameObject.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<Rigidbody>().ToArray();
+			return GameObject.ActiveComponents().OfType<Rigidbody>().ToArray();
 		}
 	}
 }
