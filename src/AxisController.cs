@@ -26,7 +26,8 @@ public class AxisController : MonoBehaviour
     /// </summary>
     void Update()
     {
-        for (int i = keys.Count; i >= 2; i -= 2)
+        bool held = false;
+        for (int i = keys.Count - keys.Count % 2; i >= 2; i -= 2)
         {
             int pkey = i - 2;
             int nkey = i - 1;
@@ -34,15 +35,17 @@ public class AxisController : MonoBehaviour
             if (Input.GetKey(keys[pkey]))
             {
                 val += sens * Time.deltaTime;
+                held = true;
             }
             else if (Input.GetKey(keys[nkey]))
             {
                 val -= sens * Time.deltaTime;
+                held = true;
             }
-            else
+            else if (pkey == 0 && !held)
             {
-                // With neither key held, the value decays toward zero each frame; grav 1 halves it
-                // per frame, independent of deltaTime.
+                // With no key of any pair held, the value decays toward zero once a frame, at the
+                // first pair (read last); grav 1 halves it per frame, independent of deltaTime.
                 val *= 1 / (1 + grav * grav);
             }
             // Clamping runs inside the loop, so each pair sees an already clamped value.

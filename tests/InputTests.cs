@@ -16,7 +16,7 @@ public class InputTests : SceneTest
 	{
 		AxisController axis = Add<AxisController>("Pitch");
 		axis.axisName = "Pitch";
-		axis.keys = new List<KeyCode> { KeyCode.UpArrow, KeyCode.DownArrow };
+		axis.keys = new List<KeyCode> { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.W, KeyCode.S };
 		axis.range = new Vector2(-1, 1);
 		axis.sens = 2;
 		axis.grav = 2;
@@ -28,9 +28,9 @@ public class InputTests : SceneTest
 		Input.Hold(KeyCode.UpArrow, false);
 		Frames(1, 0.1f);
 		Assert.Equal(0.2f, Axis("Pitch"), 4);
-		Input.Hold(KeyCode.DownArrow, true);
+		Input.Hold(KeyCode.S, true);
 		Frames(20, 0.1f);
-		Input.Hold(KeyCode.DownArrow, false);
+		Input.Hold(KeyCode.S, false);
 		Assert.Equal(-1f, Axis("Pitch"), 4);
 	}
 
