@@ -21,7 +21,7 @@ public class Compass : MonoBehaviour
 	}
     void Update()
     {
-        if (owner == null || owner == null)
+        if (owner == null)
         {
             transform.rotation = Quaternion.identity;
             return;
@@ -107,7 +107,7 @@ public class Compass : MonoBehaviour
 
         // Each dot is a copy of the prefab under the same parent, centred, with its size left to
         // the prefab's own layout.
-        Image dot = (Image)GameObject.Instantiate(dotPref);
+        Image dot = GameObject.Instantiate(dotPref);
         dot.transform.SetParent(dotPref.gameObject.transform.parent);
         dot.gameObject.SetActive(true);
         dot.transform.localPosition = Vector3.zero;
