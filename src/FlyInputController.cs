@@ -17,18 +17,18 @@ public class FlyInputController : MonoBehaviour
 		{
 			// Adds a linked yaw pair to the mobile buttons: left has negative sens, so only right
 			// (positive) updates the axis, reading both buttons' presses.
-			AxisControllerUIButton east = mobile.leftButton.AddComponent< AxisControllerUIButton >();
-			east.axisName = "Yaw";
-			east.sens = -1;
-			AxisControllerUIButton west = mobile.rightButton.AddComponent< AxisControllerUIButton >();
-			west.axisName = "Yaw";
-			west.sens = 1;
+			AxisControllerUIButton left = mobile.leftButton.AddComponent< AxisControllerUIButton >();
+			left.axisName = "Yaw";
+			left.sens = -1;
+			AxisControllerUIButton right = mobile.rightButton.AddComponent< AxisControllerUIButton >();
+			right.axisName = "Yaw";
+			right.sens = 1;
 		
-			east.negative = east;
-			east.positive = west;
+			left.negative = left;
+			left.positive = right;
 		
-			west.negative = east;
-			west.positive = west;
+			right.negative = left;
+			right.positive = right;
 		}
 	}
 
