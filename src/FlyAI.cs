@@ -174,30 +174,30 @@ public class FlyAI : MonoBehaviour
 
         if (col.gameObject.GetComponent<Player>() != null)
         {
-            int killedui = PlayerPrefs.GetInt("Ram");
-            killedui++;
-            PlayerPrefs.SetInt("Ram", killedui);
-            int scoreui = PlayerPrefs.GetInt("Score");
-            scoreui += 100;
-            PlayerPrefs.SetInt("Score", scoreui);
+            int killed = PlayerPrefs.GetInt("Ram");
+            killed++;
+            PlayerPrefs.SetInt("Ram", killed);
+            int score = PlayerPrefs.GetInt("Score");
+            score += 100;
+            PlayerPrefs.SetInt("Score", score);
         }
         else if (col.gameObject.GetComponent<HomingMissle>() != null)
         {
-            int killedui = PlayerPrefs.GetInt("UFO");
-            killedui++;
-            PlayerPrefs.SetInt("UFO", killedui);
-            int scoreui = PlayerPrefs.GetInt("Score");
-            scoreui += 10;
-            PlayerPrefs.SetInt("Score", scoreui);
+            int killed = PlayerPrefs.GetInt("UFO");
+            killed++;
+            PlayerPrefs.SetInt("UFO", killed);
+            int score = PlayerPrefs.GetInt("Score");
+            score += 10;
+            PlayerPrefs.SetInt("Score", score);
         }
         else if (col.gameObject.GetComponent<Bullet>() != null)
         {
-            int killedui = PlayerPrefs.GetInt("UFO");
-            killedui++;
-            PlayerPrefs.SetInt("UFO", killedui);
-            int scoreui = PlayerPrefs.GetInt("Score");
-            scoreui += 20;
-            PlayerPrefs.SetInt("Score", scoreui);
+            int killed = PlayerPrefs.GetInt("UFO");
+            killed++;
+            PlayerPrefs.SetInt("UFO", killed);
+            int score = PlayerPrefs.GetInt("Score");
+            score += 20;
+            PlayerPrefs.SetInt("Score", score);
         }
 	}
 	/// <summary>
