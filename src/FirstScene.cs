@@ -37,14 +37,14 @@ public class FirstScene : MonoBehaviour
     {
         // Coins are only added through the callback, so a video that doesn't finish grants
         // nothing.
-        AdsController.Instance().onVideoFinished = DogetMoney;
+        AdsController.Instance().onVideoFinished = DoGetMoney;
         AdsController.Instance().TryToShowVideoBanner();
     }
     /// <summary>
     /// Adds 50 to the saved score, then refreshes shop and achievement displays so the new balance
     /// shows.
     /// </summary>
-    private void DogetMoney()
+    private void DoGetMoney()
     {
 
         int money = PlayerPrefs.GetInt("Score");
