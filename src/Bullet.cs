@@ -53,10 +53,6 @@ public class Bullet : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter(Collision col)
 	{
-        FlyAI ai = col.gameObject.GetComponent<FlyAI>();
-        if (ai != null)
-        {
-        }
 		timer = 0;
 		GMAPool.Utilize(gameObject);
 	}
